@@ -15,6 +15,7 @@ public class Fertilizer : MonoBehaviour
 
     void Start()
     {
+        EventHandler.UseFertilizer += fertilizerCountDown.开始冷却; // 使用肥料后开始冷却
         gameObject.SetActive(false);
     }
 
