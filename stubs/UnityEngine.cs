@@ -23,8 +23,7 @@ namespace UnityEngine
         {
             Time.deltaTime = deltaTime;
             Time.time += deltaTime;
-            List<MonoBehaviour> behaviours = scene.Where(o => o.activeSelf)
-                .SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();
+            MonoBehaviour[] behaviours = Object.FindObjectsOfType<MonoBehaviour>();
             foreach (MonoBehaviour behaviour in behaviours.Where(b => !b.started && b.Runs))
             {
                 behaviour.started = true;
