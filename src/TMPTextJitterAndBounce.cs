@@ -41,6 +41,7 @@ public class TMPTextJitterAndBounce : MonoBehaviour
 
     private RectTransform rectTransform;
     private Vector2 basePosition;
+    private Vector2 jitterOffset;
     private bool isInitialized = false;
 
     void Awake()
@@ -62,8 +63,8 @@ public class TMPTextJitterAndBounce : MonoBehaviour
         if (rectTransform == null)
             rectTransform = GetComponent<RectTransform>();
         
-        // Drift restarts from wherever the label is shown now.
-        basePosition = rectTransform.anchoredPosition;
+        // Drift restarts from wherever the label is shown now, less the jitter last added.
+        basePosition = rectTransform.anchoredPosition - jitterOffset;
         // 确保方向已经归一化
         moveDirection = _moveDirection;
         isInitialized = true;
@@ -90,9 +91,9 @@ public class TMPTextJitterAndBounce : MonoBehaviour
         
         if (isInitialized)
         {
-            // Re-reads the displayed position so drift continues from there under the new
-            // settings.
-            basePosition = rectTransform.anchoredPosition;
+            // Re-reads the displayed position, less the jitter last added, so drift continues
+            // from there under the new settings.
+            basePosition = rectTransform.anchoredPosition - jitterOffset;
         }
     }
 
@@ -156,7 +157,7 @@ public class TMPTextJitterAndBounce : MonoBehaviour
         // Different sample rows (100, 200) keep x and y jitter independent.
         float jitterY = (Mathf.PerlinNoise(Time.time * jitterFrequency, 200f) - 0.5f) * 2f * jitterAmplitude;
 
-        Vector2 jitterOffset = new Vector2(jitterX, jitterY);
+        jitterOffset = new Vector2(jitterX, jitterY);
         
         // 应用基础位置和抖动位置
         rectTransform.anchoredPosition = basePosition + jitterOffset;
@@ -320,6 +321,7 @@ public class TMPTextJitterAndBounce : MonoBehaviour
             // basePosition is set too, or the next Update would move the label back to the old
             // base.
             basePosition = newPosition;
+            jitterOffset = new Vector2(0, 0);
         }
     }
 
