@@ -33,7 +33,7 @@ public class DialogLevel : MonoBehaviour
 		if (methodInfo == null)
 		{
 			Debug.Log("method为空");
-			GameManagement.instance.GetComponent<GameManagement>().StartChooseCard();
+			GameManagement.instance.StartChooseCard();
 			this.gameObject.SetActive(false);
 		}
 
